@@ -66,12 +66,8 @@ public static class Program
             else if (words.Length == 3 && words[0] == "click" && int.TryParse(words[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out var x)
                      && int.TryParse(words[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out var y))
                 Print(Host.Frame(new Vector2(x, y)));
-            else if (words.Length == 2 && words[1] == "space" && (words[0] == "hold" || words[0] == "release"))
-            {
-                if (words[0] == "hold") Host.Hold(KeyCode.Space);
-                else Host.Release(KeyCode.Space);
-                Print(Host.Frame());
-            }
+            else if (line == "hold space") { Host.Hold(KeyCode.Space); Print(Host.Frame()); }
+            else if (line == "release space") { Host.Release(KeyCode.Space); Print(Host.Frame()); }
             else Console.WriteLine("unknown command");
         }
         if (Host.Quitting) Console.WriteLine("quit");
