@@ -22,15 +22,17 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            var source = original as GameObject ?? ((Component)original).gameObject;
+            var source = OwnerOf(original);
             var copy = new GameObject(source.name) { tag = source.tag };
+            // The copy's own Transform (component 0) takes the new position.
             foreach (var c in source.components.Skip(1)) copy.Attach(c.Copy());
             copy.transform.position = position;
             return copy;
         }
 
-        public static void DontDestroyOnLoad(Object target) =>
-            Host.kept.Add(target as GameObject ?? ((Component)target).gameObject);
+        public static void DontDestroyOnLoad(Object target) => Host.kept.Add(OwnerOf(target));
+
+        static GameObject OwnerOf(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
     }
 
     public class Component : Object
