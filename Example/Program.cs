@@ -62,7 +62,7 @@ public static class Program
         while (!Host.Quitting && (line = Console.ReadLine()) != null)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (line.Trim() == "") Print(Host.Frame());
+            if (words.Length == 0) Print(Host.Frame());
             else if (words.Length == 3 && words[0] == "click" && int.TryParse(words[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out var x)
                      && int.TryParse(words[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out var y))
                 Print(Host.Frame(new Vector2(x, y)));
