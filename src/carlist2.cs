@@ -162,7 +162,7 @@ public class carlist2 : MonoBehaviour
 	{
 		// Maps a 480x320 design layout onto the real screen; on 960x640, for example, the scale is
 		// 2 on each axis. Width and height are scaled separately, so aspect ratio is not kept.
-		Vector2 resizeRatio = new Vector2((float)Screen.width / (float)screenWidth, (float)Screen.height / (float)screenHeight);
+		Vector2 resizeRatio = new Vector2((float)Screen.width / screenWidth, (float)Screen.height / screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1));
 	} 
 	
